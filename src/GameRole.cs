@@ -396,6 +396,7 @@ public class GameRole
         tid = PlayerPrefs.GetInt("tid", 0);
         hp = PlayerPrefs.GetInt("hp", 0);
         maxHp = PlayerPrefs.GetInt("maxHp", 0);
+        pow = PlayerPrefs.GetInt("pow", 0);
         getCardCount = PlayerPrefs.GetInt("getCardCount", 0);
         gold = PlayerPrefs.GetInt("gold", int.Parse(constantDic[1].Value));
         level = PlayerPrefs.GetInt("level", 1);
@@ -1062,8 +1063,8 @@ public class GameRole
     }
     public void ClearBoxCardBaseDic()
     {
-        shopCardBaseDic.Clear();
-        SaveShopCardBaseDic();
+        boxCardBaseDic.Clear();
+        SaveBoxCardBaseDic();
     }
 
     //接口：将卡牌放入卡牌包

@@ -171,14 +171,15 @@ public class LoginPanel : PanelBase
     {
         AudioMgr.Inst.PlayAudio(UIAudioType.Click);
         var tName = go.name;
-        // Clicking a locked role only shows the tip. Clicking an open role does nothing here, so
-        // the selection set by InitSelectRole does not change.
+        // Clicking a locked role only shows the tip and keeps the selection. Clicking an open role
+        // selects it.
         bool isOpen = itemList.Find((o) => { return o.transform.name == tName; }).iOpen;
         if (!isOpen)
         {
             Qidai(null);
             return;
         }
+        SelectRole(tName);
     }
 
     void SelectRole(string tName)
@@ -193,10 +194,9 @@ public class LoginPanel : PanelBase
         nowSelectRole.ShowLight(true);
         int tIndex = itemList.IndexOf(nowSelectRole);
         int chapter = nowSelectRole.chapter;
-        // Chapters 1 and 2 map to points 0 and 1; any chapter above 2 maps to point 3, so point 2
-        // is never used. For example, chapter 3 gives index 3, and chapter 0 would give -1 and
-        // fail.
-        int mapIndex = chapter > 2 ? 3 : chapter - 1;
+        // Chapters 1 to 3 map to points 0 to 2; any chapter above 3 maps to point 3. For example,
+        // chapter 3 gives index 2, and chapter 0 would give -1 and fail.
+        int mapIndex = chapter > 3 ? 3 : chapter - 1;
         selectJiantou.transform.position = mapPointList[mapIndex];
         for (int i = 0; i < mapList.Count; i++)
         {

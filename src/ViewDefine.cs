@@ -1,0 +1,11 @@
+public class ViewDefine
+{
+    public enum ViewID
+    {
+        LoginPanel,
+        HallPanel,
+        GmEventPanel,
+        HandBookPanel,
+        CardInfoPanel,
+    }
+}
