@@ -226,6 +226,8 @@ public static class Program
             CardView view = item.cardView.gameObject.activeSelf ? item.cardView : item.cardViewOc;
             Console.WriteLine(item.name + ": " + (item.saleOut.activeSelf ? "sold" : view.nameLabel.text + " for " + item.priceLabel.text));
         }
+        if (GameObject.Find(ViewDefine.ViewID.CardInfoPanel.ToString()) != null)
+            Console.WriteLine("CardInfoPanel open");
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ namespace UnityEngine
             CloneTree(go, go.transform.parent, map);
             foreach (Object copy in map.Values)
             {
-                for (Type t = copy.GetType(); copy is Component && t != null; t = t.BaseType)
+                for (Type t = copy.GetType(); copy is Component && t != typeof(Object); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
@@ -329,7 +329,7 @@ namespace UnityEngine
         /// </summary>
         public static int Range(int min, int max)
         {
-            return max <= min ? min : random.Next(min, max);
+            return random.Next(min, max);
         }
 
         public static float Range(float min, float max)

@@ -144,6 +144,8 @@ public class LoginPanelTests
         Program.Click("selectStartBtn");
         Assert.Equal(2, UserMgr.Inst.gameRole.Tid);
         Assert.Equal(2, PlayerPrefs.GetInt("tid"));
+        string map = TemplateData.Instance.chapterTemplate.m_templateItems[UserMgr.Inst.gameRole.Chapter].Map;
+        Assert.NotNull(Resources.Load<Texture2D>(GameConfig.mapPath + map + "/" + GameConfig.mapFirstName + "2.png"));
         Assert.Equal(new[] { "whirl True", "whirl False" }, events);
         Assert.True(Shown("HallPanel"));
         Assert.False(Shown("LoginPanel"));
