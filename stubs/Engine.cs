@@ -29,7 +29,9 @@ namespace UnityEngine
             CloneTree(go, go.transform.parent, map);
             foreach (Object copy in map.Values)
             {
-                for (Type t = copy.GetType(); copy is Component && t != typeof(Object); t = t.BaseType)
+                if (!(copy is Component))
+                    continue;
+                for (Type t = copy.GetType(); t != typeof(Object); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
