@@ -133,6 +133,15 @@ public static class Program
             Child(point, "Sprite").AddComponent<UISprite>();
         }
         panel.selectJiantou = Child(panel.roleObj, "arrow").transform;
+        AddViews(root);
+        return root.transform;
+    }
+
+    /// <summary>
+    /// A plain, hidden panel under the UI root for each view that is not in this part.
+    /// </summary>
+    static void AddViews(GameObject root)
+    {
         foreach (ViewDefine.ViewID id in Enum.GetValues(typeof(ViewDefine.ViewID)))
         {
             if (id == ViewDefine.ViewID.LoginPanel)
@@ -141,7 +150,6 @@ public static class Program
             view.AddComponent<PanelBase>();
             view.SetActive(false);
         }
-        return root.transform;
     }
 
     /// <summary>
@@ -180,7 +188,7 @@ public static class Program
         UserMgr.Inst.gameRole.ResetShopCardBaseDic();
         GameObject root = new GameObject("UIRoot");
         UIMgr.Inst.uiRoot = root.transform;
-        Child(root, ViewDefine.ViewID.CardInfoPanel.ToString()).AddComponent<PanelBase>().gameObject.SetActive(false);
+        AddViews(root);
         GameObject shop = Child(root, "ShopPanel");
         shopItems = new List<ShopItem>();
         for (int i = 0; i < UserMgr.Inst.gameRole.shopCardBaseDic.Count; i++)

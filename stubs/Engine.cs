@@ -68,7 +68,7 @@ namespace UnityEngine
                 dst.components.Add(copy);
                 map[c] = copy;
             }
-            foreach (Transform child in src.transform.children.ToArray())
+            foreach (Transform child in src.transform.children)
             {
                 CloneTree(child.gameObject, dst.transform, map);
             }
@@ -268,7 +268,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (GameObject go in GameObject.all.ToArray())
+            foreach (GameObject go in GameObject.all)
             {
                 foreach (Component c in go.components)
                 {
