@@ -943,7 +943,7 @@ public class GameRole
                 //剩余卡牌数大于0
                 if (tmpCardBaseList1.Count > (tmpMax - tmpCardBaseList.Count))
                 {
-                    if (tmpMax == tmpCardBaseList.Count)
+                    if (tmpMax <= tmpCardBaseList.Count)
                     {
                         tmpCardBaseList1.Clear();
                     }

@@ -179,10 +179,16 @@ public class GameRoleTests
 
         Assert.DoesNotContain(NewStory(2).sourceCards.CardList, o => o.tid == 104);
 
-        List<CardBase> draw = NewStory().GetSourceCard(CardType.OC, 3);
+        role = NewStory();
+        List<CardBase> draw = role.GetSourceCard(CardType.OC, 3);
         Assert.Equal(3, draw.Count);
         Assert.All(draw, o => Assert.Equal(CardType.OC, o.cardType));
         Assert.Contains(draw, o => o.tid == 201);
+
+        // A copy past MaxCount, bought from that fill, leaves the pool without the card.
+        role.InsertBagCard(draw.Find(o => o.tid == 201));
+        role.NextGate();
+        Assert.DoesNotContain(role.sourceCards.CardList, o => o.tid == 201);
     }
 
     [Fact]
