@@ -361,7 +361,7 @@ public enum AttrType
 
 /// <summary>
 /// A_ and S_ entries pair up per value, like A_Hp and S_Hp. New triggers go after HurtOtherYuansu
-/// at 31.
+/// at 30.
 /// </summary>
 public enum BuffTriggerType
 {
