@@ -162,12 +162,12 @@ public class GameRole
 
     public void SaveGetedCards()
     {
-        List<int> bagIdList = new List<int>();
+        List<int> getedIdList = new List<int>();
         foreach (var item in getedCards.CardList)
         {
-            bagIdList.Add(item.cardTemplateItem.Id);
+            getedIdList.Add(item.cardTemplateItem.Id);
         }
-        PlayerPrefs.SetString("getedCards", JsonMapper.ToJson(bagIdList));
+        PlayerPrefs.SetString("getedCards", JsonMapper.ToJson(getedIdList));
     }
 
     private int chapter;
@@ -411,12 +411,12 @@ public class GameRole
         // The read order matters. getedCards must be rebuilt before RefreshSourceCards, because
         // the pool subtracts collected copies. At this point AddGetedCards searches the
         // sourceCards left from field initialisation or an earlier load.
-        List<int> bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("bagCards", string.Empty));
-        if (bagIdList == null)
+        List<int> idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("bagCards", string.Empty));
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
-        foreach (int id in bagIdList)
+        foreach (int id in idList)
         {
             // Bag cards get a fresh sid from UserMgr on each load, because sids are not saved,
             // only template ids.
@@ -426,12 +426,12 @@ public class GameRole
         }
 
         getedCards = new CardCollection(CardCollectionType.None);
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("getedCards", string.Empty));
-        if(bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("getedCards", string.Empty));
+        if(idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
-        foreach (int id in bagIdList)
+        foreach (int id in idList)
         {
             CardBase cb = new CardBase(id, 0);
             AddGetedCards(cb);
@@ -441,33 +441,33 @@ public class GameRole
         RefreshSourceCards();
 
         shopCardBaseDic.Clear();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("shopCardBaseDicKeys", string.Empty));
-        if (bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("shopCardBaseDicKeys", string.Empty));
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
         // Keys and values are saved as two parallel lists and paired by position. The values list
         // is expected to have at least as many entries as the keys.
-        List<bool> binList = JsonMapper.ToObject<List<bool>>(PlayerPrefs.GetString("shopCardBaseDicValues", string.Empty));
-        for (int i = 0; i < bagIdList.Count; i++)
+        List<bool> valueList = JsonMapper.ToObject<List<bool>>(PlayerPrefs.GetString("shopCardBaseDicValues", string.Empty));
+        for (int i = 0; i < idList.Count; i++)
         {
-            CardBase cb = new CardBase(bagIdList[i], UserMgr.Inst.GetCardSid());
+            CardBase cb = new CardBase(idList[i], UserMgr.Inst.GetCardSid());
             // Each key is a newly built CardBase, so entries are keyed by these instances and not
             // by template id. BuyShopCard must receive the same instance that is stored in the
             // dictionary.
-            shopCardBaseDic.Add(cb, binList[i]);
+            shopCardBaseDic.Add(cb, valueList[i]);
         }
         boxCardBaseDic.Clear();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("boxCardBaseDicKeys", string.Empty));
-        if (bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("boxCardBaseDicKeys", string.Empty));
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
-        binList = JsonMapper.ToObject<List<bool>>(PlayerPrefs.GetString("boxCardBaseDicValues", string.Empty));
-        for (int i = 0; i < bagIdList.Count; i++)
+        valueList = JsonMapper.ToObject<List<bool>>(PlayerPrefs.GetString("boxCardBaseDicValues", string.Empty));
+        for (int i = 0; i < idList.Count; i++)
         {
-            CardBase cb = new CardBase(bagIdList[i], UserMgr.Inst.GetCardSid());
-            boxCardBaseDic.Add(cb, binList[i]);
+            CardBase cb = new CardBase(idList[i], UserMgr.Inst.GetCardSid());
+            boxCardBaseDic.Add(cb, valueList[i]);
         }
 
         altarTalentList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("altarList", string.Empty));
@@ -476,12 +476,12 @@ public class GameRole
             altarTalentList = new List<int>();
         }
         ownAltarList.Clear();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("ownAltarList", string.Empty));
-        if (bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("ownAltarList", string.Empty));
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
-        foreach (var id in bagIdList)
+        foreach (var id in idList)
         {
             // Each saved talent id must still exist in the talent template, otherwise the
             // dictionary lookup throws.
@@ -489,14 +489,14 @@ public class GameRole
         }
         saleNum = PlayerPrefs.GetInt("saleNum", 0);
         turnTableList = new List<int>();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("turnTableList", string.Empty));
-        if (bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("turnTableList", string.Empty));
+        if (idList == null)
         {
             // With no saved prize wheel, the default nine-slot layout is used. It matches the one
             // set in ClearData.
-            bagIdList = new List<int> { 1, 0, 0, 2, 0, 0, 3, 0, 0 };
+            idList = new List<int> { 1, 0, 0, 2, 0, 0, 3, 0, 0 };
         }
-        foreach (var id in bagIdList)
+        foreach (var id in idList)
         {
             turnTableList.Add(id);
         }
@@ -504,12 +504,12 @@ public class GameRole
         turnTableColor = PlayerPrefs.GetInt("turnTableColor", 0);
 
         turnTableTypeList = new List<int>();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("turnTableTypeList", string.Empty));
-        if (bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("turnTableTypeList", string.Empty));
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
-        foreach (var id in bagIdList)
+        foreach (var id in idList)
         {
             turnTableTypeList.Add(id);
         }
@@ -517,20 +517,20 @@ public class GameRole
         cardLvUpIndex = PlayerPrefs.GetInt("cardLvUpIndex", 0);
 
         winGoldList = new List<int>();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("winGoldList", string.Empty));
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("winGoldList", string.Empty));
         // With no saved list, the win gold values come from the comma-separated constant 13, and
         // each piece must parse as an int. The result is saved straight away so the next load
         // reads it back.
-        if (bagIdList == null)
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
             string[] tmpStrs = TemplateData.Instance.constantTemplate.m_templateItems[13].Value.Split(new char[] { ',' });
             foreach (var tmpStr in tmpStrs)
             {
-                bagIdList.Add(int.Parse(tmpStr));
+                idList.Add(int.Parse(tmpStr));
             }
         }
-        foreach (var id in bagIdList)
+        foreach (var id in idList)
         {
             winGoldList.Add(id);
         }
@@ -538,12 +538,12 @@ public class GameRole
 
 
         sealList = new List<int>();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("sealList", string.Empty));
-        if (bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("sealList", string.Empty));
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
-        foreach (var id in bagIdList)
+        foreach (var id in idList)
         {
             sealList.Add(id);
         }
@@ -551,12 +551,12 @@ public class GameRole
 
 
         itemList = new List<int>();
-        bagIdList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("itemList", string.Empty));
-        if (bagIdList == null)
+        idList = JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString("itemList", string.Empty));
+        if (idList == null)
         {
-            bagIdList = new List<int>();
+            idList = new List<int>();
         }
-        foreach (var id in bagIdList)
+        foreach (var id in idList)
         {
             itemList.Add(id);
         }
@@ -788,17 +788,17 @@ public class GameRole
     public void NextEvent()
     {
         TDGAMgr.Inst.GateEvent();
-        int gateEventDex1 = GateEventDex + 1;
+        int nextEventDex = GateEventDex + 1;
         GateEventType[] eventArr = TemplateData.Instance.gateTemplate.m_templateItems[Gate].EventType;
-        if (gateEventDex1 < eventArr.Length)
+        if (nextEventDex < eventArr.Length)
         {
-            GateEventDex = gateEventDex1;
+            GateEventDex = nextEventDex;
             EventCenter.Broadcast(EventCenterType.HallPanel_RefreshGateMap);
             EventCenter.Broadcast(EventCenterType.RefreshGateEventDex);
         }
         else
         {
-            GateEventDex = gateEventDex1;
+            GateEventDex = nextEventDex;
         }
     }
 
@@ -937,29 +937,29 @@ public class GameRole
             if (sourceCards.CardList.Find(o=>o.cardTemplateItem.BaseCardId == tmpCardBase.cardTemplateItem.BaseCardId) == null)
             {
                 tmpId = tmpCardBase.cardTemplateItem.BaseCardId;
-                List<CardBase> tmpCardBaseList = getedCards.CardList.FindAll(o => o.cardTemplateItem.BaseCardId == tmpId);
+                List<CardBase> tmpGetedList = getedCards.CardList.FindAll(o => o.cardTemplateItem.BaseCardId == tmpId);
                 tmpMax = tmpCardBase.cardTemplateItem.MaxCount;
-                List<CardBase> tmpCardBaseList1 = allCards.FindAll(o => o.cardTemplateItem.BaseCardId == tmpId);
+                List<CardBase> tmpCandidateList = allCards.FindAll(o => o.cardTemplateItem.BaseCardId == tmpId);
                 //剩余卡牌数大于0
-                if (tmpCardBaseList1.Count > (tmpMax - tmpCardBaseList.Count))
+                if (tmpCandidateList.Count > (tmpMax - tmpGetedList.Count))
                 {
-                    if (tmpMax <= tmpCardBaseList.Count)
+                    if (tmpMax <= tmpGetedList.Count)
                     {
-                        tmpCardBaseList1.Clear();
+                        tmpCandidateList.Clear();
                     }
                     else
                     {
                         // This draws tmpMax - collected distinct indices from 0 up to Count, which
                         // is never more than Count here because the branch requires more
                         // candidates than that amount.
-                        int[] indexArr = Tools.GetIndexRandomNum(0, tmpCardBaseList1.Count, tmpMax - tmpCardBaseList.Count);
-                        List<CardBase> tmpCardBaseList2 = new List<CardBase>();
+                        int[] indexArr = Tools.GetIndexRandomNum(0, tmpCandidateList.Count, tmpMax - tmpGetedList.Count);
+                        List<CardBase> tmpPickedList = new List<CardBase>();
                         foreach (var index in indexArr)
-                            tmpCardBaseList2.Add(tmpCardBaseList1[index]);
-                        tmpCardBaseList1 = tmpCardBaseList2;
+                            tmpPickedList.Add(tmpCandidateList[index]);
+                        tmpCandidateList = tmpPickedList;
                     }
                 }
-                foreach (var tmpCardBaseItem in tmpCardBaseList1)
+                foreach (var tmpCardBaseItem in tmpCandidateList)
                 {
                     sourceCards.Insert(tmpCardBaseItem);
                 }
@@ -1139,9 +1139,9 @@ public class GameRole
             if (item.LockGate > GateDex + 1)
                 continue;
             TalentTemplateItem ownTItem = ownAltarList.Find(o => o.Type == titem.Type);
-            TalentTemplateItem tt;
+            TalentTemplateItem nextTItem;
             //下一个等级找不到了
-            if (ownTItem != null && !TemplateData.Instance.talentTemplate.typeLvDic[titem.Type].TryGetValue(ownTItem.Lv + 1, out  tt))
+            if (ownTItem != null && !TemplateData.Instance.talentTemplate.typeLvDic[titem.Type].TryGetValue(ownTItem.Lv + 1, out  nextTItem))
             {
                 continue;
             }
@@ -1174,11 +1174,11 @@ public class GameRole
         TalentTemplateItem ownTItem = UserMgr.Inst.gameRole.ownAltarList.Find(o => o.Type == titem.Type);
         if (ownTItem != null)
         {
-            TalentTemplateItem tt;
-            if (TemplateData.Instance.talentTemplate.typeLvDic[titem.Type].TryGetValue(ownTItem.Lv + 1, out tt))
+            TalentTemplateItem nextTItem;
+            if (TemplateData.Instance.talentTemplate.typeLvDic[titem.Type].TryGetValue(ownTItem.Lv + 1, out nextTItem))
             {
                 ownAltarList.Remove(ownTItem);
-                ownAltarList.Add(tt);
+                ownAltarList.Add(nextTItem);
             }
         }
         else
