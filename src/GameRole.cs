@@ -976,9 +976,7 @@ public class GameRole
         List<CardBase> rtList = sourceCards.GetRandomType(ct, count);
         if (rtList.Count < count)
         {
-            int dc = count - rtList.Count;
-            List<CardBase> rtList1 = tableCards.GetRandomType(ct, dc);
-            rtList.AddRange(rtList1);
+            rtList.AddRange(tableCards.GetRandomType(ct, count - rtList.Count));
         }
         return rtList;
     }
@@ -1147,13 +1145,11 @@ public class GameRole
             }
             allAList.Add(item);
         }
-        int num = allAList.Count;
-        int[] arr = Tools.GetIndexRandomNum(0, num, 3);
+        int[] arr = Tools.GetIndexRandomNum(0, allAList.Count, 3);
         altarTalentList.Clear();
-        foreach (var item in arr)
+        foreach (var index in arr)
         {
-            AltarTemplateItem tmpAltarTemplateItem = allAList[item];
-            altarTalentList.Add(tmpAltarTemplateItem.Talent);
+            altarTalentList.Add(allAList[index].Talent);
         }
         SaveAltarList();
     }
