@@ -67,16 +67,16 @@ public class LoginPanel : PanelBase
         }
         foreach (var temp in TemplateData.Instance.roleTemplate.m_templateItems.Values)
         {
-            LoginItem go = Instantiate(roleItem);
-            var tCarObj = go.gameObject;
-            var itemTrans = tCarObj.transform;
+            LoginItem loginItem = Instantiate(roleItem);
+            var itemObj = loginItem.gameObject;
+            var itemTrans = itemObj.transform;
             itemTrans.parent = grid.transform;
             itemTrans.localScale = Vector3.one;
-            tCarObj.name = temp.Id.ToString();
-            tCarObj.SetActive(true);
-            go.InitData(temp.Id);
-            itemList.Add(go);
-            UIEventListener.Get(tCarObj).onClick = OnClickRole;
+            itemObj.name = temp.Id.ToString();
+            itemObj.SetActive(true);
+            loginItem.InitData(temp.Id);
+            itemList.Add(loginItem);
+            UIEventListener.Get(itemObj).onClick = OnClickRole;
         }
         grid.Reposition();
     }
@@ -192,7 +192,6 @@ public class LoginPanel : PanelBase
         // must match an existing Id or nowSelectRole becomes null and the next line throws.
         nowSelectRole = itemList.Find((o) => { return o.transform.name == tName; });
         nowSelectRole.ShowLight(true);
-        int tIndex = itemList.IndexOf(nowSelectRole);
         int chapter = nowSelectRole.chapter;
         // Chapters 1 to 3 map to points 0 to 2; any chapter above 3 maps to point 3. For example,
         // chapter 3 gives index 2, and chapter 0 would give -1 and fail.
@@ -200,10 +199,10 @@ public class LoginPanel : PanelBase
         selectJiantou.transform.position = mapPointList[mapIndex];
         for (int i = 0; i < mapList.Count; i++)
         {
-            int cNum = i + 1;
+            int mapChapter = i + 1;
             // A map is lit when the role has reached its chapter. The star icon and green name
             // appear only for chapters already passed, so the current chapter stays lit but gray.
-            if (chapter >= cNum)
+            if (chapter >= mapChapter)
             {
                 mapList[i].color = Color.white;
             }
@@ -211,7 +210,7 @@ public class LoginPanel : PanelBase
             {
                 mapList[i].color = Color.black;
             }
-            if (chapter > cNum)
+            if (chapter > mapChapter)
             {
                 mapNameList[i].color = Color.green;
                 mapIconList[i].spriteName = "ui_xingxing";
