@@ -76,7 +76,7 @@ public class ShopItem : MonoBehaviour
         // Gold equal to the price is enough, e.g. 100 gold buys a 100-gold card and leaves 0.
         if (UserMgr.Inst.gameRole.Gold < tPrice)
         {
-            EventCenter.Broadcast<string>(EventCenterType.HighestPanel_ShowTips, "金币不足！");
+            EventCenter.Broadcast(EventCenterType.HighestPanel_ShowTips, "金币不足！");
             return;
         }
         UserMgr.Inst.gameRole.Gold -= tPrice;
